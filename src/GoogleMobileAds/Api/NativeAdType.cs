@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Native ad type.
+    /// </summary>
+    public enum NativeAdType
+    {
+       /// <summary>
+       /// The only member, so the default value is CustomTemplate.
+       /// </summary>
+       CustomTemplate
+    };
+}
