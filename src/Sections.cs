@@ -298,9 +298,8 @@ public class Sections : MonoBehaviour {
 				startPos = touch.position;
 				break;
 			case TouchPhase.Ended:
-				// Only the x coordinates are compared; the wrapping vectors do not change the
-				// result.
-				float swipeDistVertical = (new Vector2 (0, touch.position.x).x - new Vector2 (0, startPos.x).x);
+				// Only the x coordinates are compared.
+				float swipeDistVertical = (new Vector2 (touch.position.x, 0).x - new Vector2 (startPos.x, 0).x);
 
 					if (swipeDistVertical > swipeDistance) {
 						ButtonPreviousClick ();
