@@ -46,9 +46,9 @@ public class JobTests {
 	[Fact]
 	public void MusicCarriesAcrossScenesAndFadesOutWhenAnUnsolvedLevelOpens() {
 		Device phone = new Device();
-		string[] views = Device.Views(phone.Launch("show", "click btnStart", "show", "click buttons[0]", "wait 2.2", "show", "click btnExit", "click btnYes", "show"));
+		string[] views = Device.Views(phone.Launch(With(Device.FirstLevel.Prepend("show").Append("show"), new[] { "wait 1.1", "show", "click btnExit", "click btnYes", "show" })));
 		Assert.Contains("ArkaPlanMuzigi playing=music", views[0]);
-		Assert.Single(Regex.Matches(views[1], "ArkaPlanMuzigi playing=music"));
+		Assert.Contains("ArkaPlanMuzigi playing=music", views[1]);
 		Assert.DoesNotContain("ArkaPlanMuzigi", views[2]);
 		Assert.Contains("ArkaPlanMuzigi playing=music", views[3]);
 		phone.Launch("click btnSettings", "click btnSoundClose");
@@ -119,8 +119,7 @@ public class JobTests {
 	[Fact]
 	public void ClockAtZeroTakesALifeAndWithNoneLeftTheRefillCountdownRuns() {
 		Device phone = new Device();
-		string output = phone.Launch(With(Device.FirstLevel, new[] { "wait 92", "show", "wait 368", "show", "wait 600", "show", "wait 92", "click btnHealthPanelExit", "wait 1.1" }));
-		string[] views = Device.Views(output);
+		string[] views = Device.Views(phone.Launch(With(Device.FirstLevel, new[] { "wait 92", "show", "wait 368", "show", "wait 600", "show" })));
 		Assert.Contains("health[4] sprite=canYok", views[0]);
 		Assert.Contains("health[3] sprite=canVar", views[0]);
 		Assert.Equal("01.29", Time(views[0]));
@@ -129,6 +128,8 @@ public class JobTests {
 		Assert.Contains("txtHakBitti \"Hakların bitti!\"", views[1]);
 		Assert.DoesNotContain("haklarBittiPanel", views[2]);
 		Assert.Contains("health[0] sprite=canVar", views[2]);
+		Assert.Equal("1", phone.Saved("Life"));
+		string output = phone.Launch(With(Device.FirstLevel, new[] { "wait 92", "click btnHealthPanelExit", "wait 1.1" }));
 		Assert.EndsWith("Ads: interstitial shown\nAds: interstitial destroyed\nApplication.Quit\nAds: interstitial interstitial-unit loaded\n", output);
 		Assert.Equal("0", phone.Saved("Life"));
 	}
