@@ -97,7 +97,10 @@ public static class Scenes {
 		Dictionary<string, string> panelOf = new Dictionary<string, string>();
 		foreach (string[] names in panels.Select(line => line.Split(' '))) {
 			string panel = names[0].TrimEnd(':');
-			foreach (string name in names.Skip(1).Where(_ => typeof(T).GetField(panel, Any) != null)) {
+			if (typeof(T).GetField(panel, Any) == null) {
+				continue;
+			}
+			foreach (string name in names.Skip(1)) {
 				panelOf[name] = panel;
 			}
 		}
