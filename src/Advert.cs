@@ -42,6 +42,7 @@ public class Advert : MonoBehaviour
     private static int bannerTryCount;
 
     private static bool isBannerLoaded;
+    private static bool isBannerLoading;
     private static bool isBannerShowing;
 
     [SerializeField]
@@ -130,9 +131,12 @@ public class Advert : MonoBehaviour
             Debug.LogError("You have to enter at least one of the values! ['Advert.BANNER_ANDROID_ID' or 'Advert.BANNER_IOS_ID']");
         }
 
-        // The Android ID is used on every platform; the iOS ID only counts toward the null check
-        // above.
+        // Each platform requests its own ID.
+#if UNITY_IOS
+        string adUnitId = bannerIosId;
+#else
         string adUnitId = bannerAndroidId;
+#endif
 
 
         if (bannerPosition == Position.TOP)
@@ -150,6 +154,7 @@ public class Advert : MonoBehaviour
         bannerView.OnAdFailedToLoad += HandleBannerAdFailedToLoad;
 
 
+        isBannerLoading = true;
         bannerView.LoadAd(CreateAdRequest());
     }
 
@@ -164,9 +169,11 @@ public class Advert : MonoBehaviour
 
         string adUnitId;
 
-        
+#if UNITY_IOS
+            adUnitId = interstitialIosId;
+#else
             adUnitId = interstitialAndroidId;
-       
+#endif
 
 
         interstitial = new InterstitialAd(adUnitId);
@@ -193,8 +200,11 @@ public class Advert : MonoBehaviour
 
         string adUnitId;
 
+#if UNITY_IOS
+            adUnitId = rewardIosId;
+#else
             adUnitId = rewardAndroidId; 
-      
+#endif
 
         if (firstCreateRewarded)
         {
@@ -220,8 +230,8 @@ public class Advert : MonoBehaviour
     public static void ShowBanner()
     {
         // A request loads the banner and the loaded handler marks it as showing, so a call before
-        // loading completes needs no Show.
-        if (!isBannerLoaded)
+        // loading completes needs no Show, nor a second request.
+        if (!isBannerLoaded && !isBannerLoading)
         {
             Advert.RequestBanner();
         }
@@ -290,6 +300,7 @@ public class Advert : MonoBehaviour
         // Loading resets the retry budget and marks the banner as visible, because a freshly
         // loaded banner is displayed without a Show call.
         bannerTryCount = 0;
+        isBannerLoading = false;
         isBannerLoaded = true;
         isBannerShowing = true;
     }
@@ -311,6 +322,7 @@ public class Advert : MonoBehaviour
         bannerTryCount++;
         // The failed view is destroyed before the retry so only one banner exists at a time.
         bannerView.Destroy();
+        isBannerLoading = false;
         isBannerLoaded = false;
         isBannerShowing = false;
         if (bannerTryCount <= tryCount)
@@ -322,6 +334,7 @@ public class Advert : MonoBehaviour
     private static void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
         interstitialTryCount++;
+        interstitial.Destroy();
         if (interstitialTryCount <= tryCount)
         {
             Advert.RequestInterstitial();

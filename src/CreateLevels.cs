@@ -193,12 +193,14 @@ public class CreateLevels : MonoBehaviour {
     }
     /// <summary>
     /// Adds one life for each full 10 minutes recorded by td, capped at the empty slots. Example: 2
-    /// lives and 35 minutes gone gives 3 added, reaching 5; 65 minutes still stops at 5.
+    /// lives and 35 minutes gone gives 3 added, reaching 5; 65 minutes still stops at 5. td then
+    /// counts from now, so the same minutes are not counted again.
     /// </summary>
     private void CanDurumunuIsle()
     {
         // can durumu ile alakalı
         int fark = td.getMinuteDiff();  // arada geçen dakikayı geri gönder
+        td.SaveCurrentTime();
         int bosta_kalan_can = 5 - ls.getLife();
         // Integer division already drops the remainder, so 19 minutes counts as 1 life.
         int artan_can = Convert.ToInt32(fark / 10);
@@ -882,6 +884,8 @@ public class CreateLevels : MonoBehaviour {
         timer.saveTime();
         td.SaveCurrentTime();
         Advert.HideBanner();
+        Advert.OnInterstitialCompleted -= UserHasBeenInterstitialClosed;
+        Advert.OnRewardedCompleted -= UserHasBeenRewarded;
     }
     private void OnApplicationPause(bool pause)
     {

@@ -22,10 +22,10 @@ public class TimeDifference {
 	}
 
 	/// <summary>
-	/// Only the stored value changes; this instance keeps measuring from the time it loaded in its
-	/// constructor.
+	/// The stored value and this instance both move to now, so later differences count from here.
 	/// </summary>
 	public void SaveCurrentTime () {
+		_savedTime = DateTime.Now;
 		PlayerPrefs.SetString("SavedTime", DateTime.Now.ToString());
 	}
 	public int getDayDiff() {

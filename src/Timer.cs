@@ -17,7 +17,8 @@ public class Timer {
 	private string _timerName;
 	/// <summary>
 	/// When saving, a stored value replaces the given time, and the given time only seeds the key
-	/// on the first run. _tmpTime always keeps the constructor argument.
+	/// on the first run; for INCREASE the stored value is the progress, seeded with 0. _tmpTime
+	/// always keeps the constructor argument.
 	/// </summary>
 	public Timer(float time, bool loop, bool isTimer, bool saveIt, Counting counting, string timerName) {
 		_tmpTime = time;
@@ -29,16 +30,17 @@ public class Timer {
 		_timerName = timerName;
 		if (_saveIt) {
 			if (!PlayerPrefs.HasKey(_timerName)) {
-				PlayerPrefs.SetFloat(_timerName, _time);
+				PlayerPrefs.SetFloat(_timerName, _counting == Counting.INCREASE ? 0f : _time);
 			}
 			else {
 				_time = PlayerPrefs.GetFloat(_timerName, -1);
 			}
 		}
-		// For INCREASE the time becomes the target (_incTime) and counting starts from 0.
+		// For INCREASE the given time becomes the target (_incTime) and counting starts from 0, or
+		// from the saved progress.
 		if (_counting == Counting.INCREASE) {
-			_incTime = _time;
-			_time = 0f;
+			_incTime = _tmpTime;
+			_time = _saveIt ? PlayerPrefs.GetFloat(_timerName, 0f) : 0f;
 		}
 	}
 	
@@ -108,11 +110,11 @@ public class Timer {
 
 	
 	/// <summary>
-	/// Only the time is reset; _isOver and _loopCount keep their values. The stored value is
-	/// rewritten only if the key already exists.
+	/// Only the time is reset, to 0 for INCREASE without an interval; _isOver and _loopCount keep
+	/// their values. The stored value is rewritten only if the key already exists.
 	/// </summary>
 	public void resetTimer() {
-		_time = _tmpTime;
+		_time = _counting == Counting.INCREASE && _interval == 0 ? 0f : _tmpTime;
 		if (PlayerPrefs.HasKey(_timerName) && _saveIt) {
 			PlayerPrefs.SetFloat(_timerName, _time);	
 		}

@@ -154,6 +154,10 @@ public class JobTests {
 		Assert.Contains("health[1] sprite=canYok", views[4]);
 		Assert.DoesNotContain("haklarBittiPanel", views[5]);
 		Assert.Contains("health[0] sprite=canVar", views[5]);
+		Device left = new Device();
+		output = left.Launch(With(Device.FirstLevel, new[] { "click btnNext", "click btnWatchAd", "key Escape", "click btnYes", "wait 1.1" }));
+		Assert.Equal(new[] { "MainMenu", "Sections1", "Level1", "Sections1" }, Device.Scenes(output));
+		Assert.Null(left.Saved("Level"));
 	}
 
 	[Fact]

@@ -93,6 +93,16 @@ public class RuleTests {
 		Assert.Equal(80f, new Timer(91f, true, true, true, Timer.Counting.DECREASE, "Timer").getTime());
 		clock.resetTimer();
 		Assert.Equal(91f, PlayerPrefs.GetFloat("Timer", -1));
+		Timer saved = new Timer(5f, false, true, true, Timer.Counting.INCREASE, "saved");
+		Run(saved, 2f);
+		saved.saveTime();
+		saved = new Timer(5f, false, true, true, Timer.Counting.INCREASE, "saved");
+		Assert.Equal(2f, saved.getTime());
+		Run(saved, 3.5f);
+		Assert.True(saved.IsOver());
+		saved.resetTimer();
+		Run(saved, 1f);
+		Assert.Equal(1f, saved.getTime());
 	}
 
 	[Fact]
@@ -114,11 +124,12 @@ public class RuleTests {
 		Assert.Equal(0, new TimeDifference().getSecondDiff());
 		PlayerPrefs.SetString("SavedTime", DateTime.Now.AddMinutes(-95).ToString());
 		TimeDifference away = new TimeDifference();
-		away.SaveCurrentTime();
 		Assert.Equal(95, away.getMinuteDiff());
 		Assert.Equal(1, away.getHourDiff());
 		Assert.Equal(0, away.getDayDiff());
 		Assert.InRange(away.getSecondDiff(), 5700, 5701);
+		away.SaveCurrentTime();
+		Assert.Equal(0, away.getMinuteDiff());
 	}
 
 	[Fact]
@@ -164,7 +175,7 @@ public class RuleTests {
 			phone.Save("LangStatus", "int", 1);
 			phone.Save("Life", "int", life);
 			phone.Save("SavedTime", "string", DateTime.Now.AddMinutes(-35).ToString(us));
-			string view = Device.Views(phone.Launch(Device.FirstLevel.Append("show").ToArray()))[0];
+			string view = Device.Views(phone.Launch(Device.FirstLevel.Append("focus").Append("show").ToArray()))[0];
 			Assert.All(Enumerable.Range(0, 5), i => Assert.Contains("health[" + i + "] sprite=" + (i < full ? "canVar" : "canYok"), view));
 		}
 	}
