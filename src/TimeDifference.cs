@@ -56,14 +56,14 @@ public class TimeDifference {
 		int hour = (int)interval.TotalHours;
 		int day = (int)interval.TotalDays;
 
-		switch ((int)diff) {
-		case((int)Different.SECONDS):
+		switch (diff) {
+		case Different.SECONDS:
 			return sec;
-		case((int)Different.MINUTES):
+		case Different.MINUTES:
 			return minute;
-		case((int)Different.HOURS):
+		case Different.HOURS:
 			return hour;
-		case((int)Different.DAYS):
+		case Different.DAYS:
 			return day;
 		default:
 			return -1;
