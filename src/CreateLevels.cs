@@ -201,9 +201,9 @@ public class CreateLevels : MonoBehaviour {
         // can durumu ile alakalı
         int fark = td.getMinuteDiff();  // arada geçen dakikayı geri gönder
         td.SaveCurrentTime();
-        int bosta_kalan_can = 5 - ls.getLife();
-        // Integer division already drops the remainder, so 19 minutes counts as 1 life.
-        int artan_can = Convert.ToInt32(fark / 10);
+        int bosta_kalan_can = ls.getMaxLife() - ls.getLife();
+        // Integer division drops the remainder, so 19 minutes counts as 1 life.
+        int artan_can = fark / 10;
 
         if (artan_can >= 1)
         {
@@ -281,8 +281,7 @@ public class CreateLevels : MonoBehaviour {
             {
                 seconds = 600;
             }
-            float sa = bolum - seconds;
-            canDoldurmaSuresi = sa;
+            canDoldurmaSuresi = bolum - seconds;
             DebugMessage("Can doldurma süresi: " + canDoldurmaSuresi);
         }
         else
@@ -329,7 +328,7 @@ public class CreateLevels : MonoBehaviour {
     /// </summary>
     private void HealthTimer()
     {
-        if (ls.getLife() < 5)
+        if (ls.getLife() < ls.getMaxLife())
         {
             haklarBittiPanel.SetActive(false);
             health[ls.getLife()].GetComponent<SpriteRenderer>().sprite = canVar;
@@ -353,10 +352,10 @@ public class CreateLevels : MonoBehaviour {
             SonrakiBolumeGec();
         }else
         { // bölüm içeriden geçiliyorsa
-            int sayfaNo = Convert.ToInt32(levelName.Substring(5, levelName.Length - 5));
-            sayfaNo++;
+            int sahneNo = Convert.ToInt32(levelName.Substring(5, levelName.Length - 5));
+            sahneNo++;
             string sonrakiSahne = "Level";
-            sonrakiSahne += sayfaNo.ToString();
+            sonrakiSahne += sahneNo.ToString();
             SceneManager.LoadScene(sonrakiSahne, LoadSceneMode.Single);
         }
     }
@@ -442,8 +441,7 @@ public class CreateLevels : MonoBehaviour {
                                 if (levelNo == 121)
                                 {
                                     sonBolumPanel.SetActive(true);
-                                    AudioSource b = GameObject.Find("FinishMuzik").GetComponent<AudioSource>();
-                                    b.Play();
+                                    GameObject.Find("FinishMuzik").GetComponent<AudioSource>().Play();
                                 }else
                                 {
                                     string sonrakiSahne = "Level";
@@ -586,12 +584,12 @@ public class CreateLevels : MonoBehaviour {
         // bölüm içeriden geçiliyorsa
         if (bolumCevabi != -1)
         {
-            int sayfaNo = Convert.ToInt32(levelName.Substring(5, levelName.Length - 5));
-            sayfaNo++;
+            int sahneNo = Convert.ToInt32(levelName.Substring(5, levelName.Length - 5));
+            sahneNo++;
             string sonrakiSahne = "Level";
-            sonrakiSahne += sayfaNo.ToString();
+            sonrakiSahne += sahneNo.ToString();
             // Replaying the final level has no next scene, so the click does nothing there.
-            if (sayfaNo <= 120)
+            if (sahneNo <= 120)
             {
                 SceneManager.LoadScene(sonrakiSahne, LoadSceneMode.Single);
             }            
