@@ -71,8 +71,6 @@ public class Sections : MonoBehaviour {
 			buttons [i].onClick.AddListener (() => LevelsLoading (j));
 		}
 
-		int x = levelNo;
-
 		// Pages fully below the saved level show all twenty as played; the current page marks
 		// played levels and the open one; later pages keep their editor look.
 		switch (bolumNo) {
@@ -96,8 +94,7 @@ public class Sections : MonoBehaviour {
 					buttons [i].GetComponentInChildren<Text> ().color = new Color32 (0, 0, 0, 255);
 				}
 			} else if (levelNo >= 21) {
-				x = levelNo - 20;
-				ButonlariIsle (x);
+				ButonlariIsle (levelNo - 20);
 			}
 
 			break;
@@ -109,8 +106,7 @@ public class Sections : MonoBehaviour {
 					buttons [i].GetComponentInChildren<Text> ().color = new Color32 (0, 0, 0, 255);
 				}
 			} else if (levelNo >= 41) {
-				x = levelNo - 40;
-				ButonlariIsle (x);
+				ButonlariIsle (levelNo - 40);
 			}
 
 			break;
@@ -122,8 +118,7 @@ public class Sections : MonoBehaviour {
 					buttons [i].GetComponentInChildren<Text> ().color = new Color32 (0, 0, 0, 255);
 				}
 			} else if(levelNo >= 61){
-				x = levelNo - 60;
-				ButonlariIsle (x);
+				ButonlariIsle (levelNo - 60);
 			}
 
 			break;
@@ -135,8 +130,7 @@ public class Sections : MonoBehaviour {
 					buttons [i].GetComponentInChildren<Text> ().color = new Color32 (0, 0, 0, 255);
 				}
 			} else if (levelNo >= 81) {
-				x = levelNo - 80;
-				ButonlariIsle (x);
+				ButonlariIsle (levelNo - 80);
 			}
 
 			break;
@@ -150,8 +144,7 @@ public class Sections : MonoBehaviour {
 					buttons [i].GetComponentInChildren<Text> ().color = new Color32 (0, 0, 0, 255);
 				}
 			} else if (levelNo >= 101) {
-				x = levelNo - 100;
-				ButonlariIsle (x);
+				ButonlariIsle (levelNo - 100);
 			}
 			break;
 
@@ -299,11 +292,11 @@ public class Sections : MonoBehaviour {
 				break;
 			case TouchPhase.Ended:
 				// Only the x coordinates are compared.
-				float swipeDistVertical = (new Vector2 (touch.position.x, 0).x - new Vector2 (startPos.x, 0).x);
+				float swipeDistHorizontal = touch.position.x - startPos.x;
 
-					if (swipeDistVertical > swipeDistance) {
+					if (swipeDistHorizontal > swipeDistance) {
 						ButtonPreviousClick ();
-					} else if (swipeDistVertical < -1 * swipeDistance) {
+					} else if (swipeDistHorizontal < -1 * swipeDistance) {
 						ButtonNextClick ();
 					}
 				break;
