@@ -16,14 +16,14 @@ public class Titles : MonoBehaviour {
     {
         // 0 loads the default strings and 1 loads English. Any other value loads nothing here, so
         // GetString falls back to whatever is already loaded, or to "auto".
-        int _languageStatus = PlayerPrefs.GetInt("LangStatus", 0);
+        int langStatus = PlayerPrefs.GetInt("LangStatus", 0);
         string txtTitle = txtUnvan.text;
 
-        if (_languageStatus == 0)
+        if (langStatus == 0)
         {
             XMLStringsReader.LoadLocalization("default");
         }
-        if (_languageStatus == 1)
+        if (langStatus == 1)
         {
             // The title is mapped from the text already set in the scene. Unknown titles stay
             // unchanged.
