@@ -47,9 +47,9 @@ public class LikeIt : MonoBehaviour {
 	private void ButtonExitOnClick(){
 		// Scene names are "Level" plus the number, e.g. Level 7 loads "Level7"; with no saved
 		// level, Level1 opens.
-		int getLevel = PlayerPrefs.GetInt ("Level", 1);
+		int level = PlayerPrefs.GetInt ("Level", 1);
 		string levelName = "Level";
-		levelName +=getLevel.ToString();
+		levelName +=level.ToString();
 		SceneManager.LoadScene (levelName);
 	}
 
